@@ -1,0 +1,102 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Credits toggle. It swaps the play button for a back label, and the next release swaps it back.
+/// </summary>
+public class creditsButton : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
+	public string scene = string.Empty;
+	public bool isItScene = new bool();
+	public UnityEngine.GameObject creditsGo;
+	public UnityEngine.GameObject playButton;
+	public UnityEngine.GameObject backButton;
+	private bool toggle = new bool();
+	private float scalex = new float();
+	private float scaley = new float();
+	public static UnityEngine.GameObject clickSource;
+	public creditsButton()
+	{
+	}
+	public virtual  void Start()
+	{
+		scalex = this.gameObject.transform.localScale.x;
+		scaley = this.gameObject.transform.localScale.y;
+		clickSource = UnityEngine.GameObject.Find("clickSource");
+	}
+	public virtual  void Update()
+	{
+		if (UnityEngine.Input.GetMouseButtonUp(0))
+		{
+			float restoreX = scalex;
+			UnityEngine.Vector3 scaleX = this.transform.localScale;
+			scaleX.x = restoreX;
+			UnityEngine.Vector3 newScaleX = scaleX;
+			this.transform.localScale = newScaleX;
+			float restoreY = scaley;
+			UnityEngine.Vector3 scaleY = this.transform.localScale;
+			scaleY.y = restoreY;
+			UnityEngine.Vector3 newScaleY = scaleY;
+			this.transform.localScale = newScaleY;
+			if (this.gameObject.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
+			{
+				if (isItScene)
+				{
+					// Flipped on release only when isItScene is set, so credits() always sees the
+					// new state.
+					toggle = !toggle;
+					this.credits();
+				}
+			}
+		}
+		if (UnityEngine.Input.GetMouseButtonDown(0))
+		{
+			if (this.gameObject.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
+			{
+				float shrunkX = this.transform.localScale.x / 110 * 100;
+				UnityEngine.Vector3 scaleX = this.transform.localScale;
+				scaleX.x = shrunkX;
+				UnityEngine.Vector3 newScaleX = scaleX;
+				this.transform.localScale = newScaleX;
+				float shrunkY = this.transform.localScale.y / 110 * 100;
+				UnityEngine.Vector3 scaleY = this.transform.localScale;
+				scaleY.y = shrunkY;
+				UnityEngine.Vector3 newScaleY = scaleY;
+				this.transform.localScale = newScaleY;
+				if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
+				{
+					// Starts the clip 0.96 seconds in, a different cue from the other buttons.
+					clickSource.audio.time = 0.96f;
+					clickSource.audio.Play();
+				}
+			}
+		}
+	}
+	public virtual  void credits()
+	{
+		if (toggle)
+		{
+			playButton.SetActive(false);
+			((UnityEngine.TextMesh)backButton.GetComponent(typeof(UnityEngine.TextMesh))).text = "back";
+			((UnityEngine.TextMesh)creditsGo.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty;
+		}
+		else
+		{
+			playButton.SetActive(true);
+			// Children of playButton are re-enabled in case they were turned off on their own.
+			System.Collections.IEnumerator e = playButton.transform.GetEnumerator();
+			while (e.MoveNext())
+			{
+				UnityEngine.Transform bt = (UnityEngine.Transform)e.Current;
+				{
+					bt.gameObject.SetActive(true);
+				}
+			}
+			((UnityEngine.TextMesh)backButton.GetComponent(typeof(UnityEngine.TextMesh))).text = "credits";
+			((UnityEngine.TextMesh)creditsGo.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty;
+		}
+	}
+	public virtual  void Main()
+	{
+	}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+[System.Serializable]
+public class pauseBoolean : MonoBehaviour
+{
+	Vector3 rbVelocity;
+	Vector3 rbAngVelocity;
+	bool pause;
+
+	void  Update ()
+	{
+		// The missing-rigidbody case is logged every frame with the object's name.
+		if (!rigidbody) {
+			Debug.Log ("rigidbody?" + gameObject.name);
+		} else {
+			if (rigidbody.IsSleeping ()) {
+				rigidbody.WakeUp ();
+			}
+			// The velocities are saved on every paused frame, but the body is already kinematic
+			// after the first one.
+			if (pauseMenu.pause) {
+				rbVelocity = rigidbody.velocity;
+				rbAngVelocity = rigidbody.angularVelocity;
+				rigidbody.isKinematic = true;
+				pause = true;
+			}
+			// On resume, the motion saved before the freeze is restored.
+			if (!pauseMenu.pause && pause) {
+				rigidbody.isKinematic = false;
+				rigidbody.velocity = rbVelocity;
+				rigidbody.angularVelocity = rbAngVelocity;
+				rbVelocity = Vector3.zero;
+				rbAngVelocity = Vector3.zero;
+				pause = false;
+			}
+		}
+	}
+
+	void  Main ()
+	{
+	}
+}
