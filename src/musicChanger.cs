@@ -130,7 +130,7 @@ public class musicChanger : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Main is not a Unity message, so nothing shown here starts this coroutine.
+	/// The engine calls Main with Start, once the object is active, and this starts the coroutine.
 	/// </summary>
 	void  Main ()
 	{
