@@ -201,6 +201,8 @@ public class dragScript : MonoBehaviour {
 			Destroy(border.GetComponent("translater"));
 			Destroy(texture.GetComponent("translater"));
 			Destroy(texture.GetComponent("material"));
+			// Off at once, or its LateUpdate sets the recorded share again before the destroy.
+			enabled = false;
 			Destroy(this);
 		}
 	}
