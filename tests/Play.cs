@@ -15,22 +15,39 @@ static class Play
 		StageLevel.Camera();
 	}
 
-	// Loads stage n through its builder and lets every Start run.
+	// Loads stage n through its builder; its scripts start on the next frame.
 	public static StageLevel Stage(int n)
 	{
 		Host.Reset();
 		StageLevel.Register();
 		Application.LoadLevel(n);
-		Host.Step(3);
+		Host.Step();
 		return StageLevel.Current;
+	}
+
+	// Lets the level start, then closes its goals panel as a player would.
+	public static void Begin(StageLevel level)
+	{
+		Host.Step(2);
+		Click(level.continueButton);
+	}
+
+	// A press on the board held for the given frames, then the release and a short wait.
+	public static void Grow(Vector3 at, int frames, int after = 10)
+	{
+		Host.Press(at.x, at.y);
+		Host.Step(frames);
+		Host.Release(at.x, at.y);
+		Host.Step(after);
 	}
 
 	public static void Press(GameObject g) => Press(StageLevel.Pixel(g));
 	public static void Release(GameObject g) => Release(StageLevel.Pixel(g));
-	public static void Click(GameObject g)
+	public static void Click(GameObject g) => Click(StageLevel.Pixel(g));
+	public static void Click(Vector3 p)
 	{
-		Press(g);
-		Release(g);
+		Press(p);
+		Release(p);
 	}
 	public static void Press(Vector3 p)
 	{

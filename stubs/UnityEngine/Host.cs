@@ -45,6 +45,8 @@ namespace UnityEngine
 		{
 			objects.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); logged.Clear(); opened.Clear();
 			load = null; now = 0; frame = 0; Time.time = 0;
+			Application.loadedLevel = 0;
+			Application.loadedLevelName = null;
 			PlayerPrefs.DeleteAll();
 			Input.down = Input.up = false; Input.keys.Clear(); Input.acceleration = Vector3.zero;
 			Physics.gravity = new Vector3(0, -9.81f, 0);
