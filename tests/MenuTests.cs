@@ -437,4 +437,18 @@ public class MenuTests
 		for (int i = 0; i < 3; i++) Assert.Equal(i + 1, layers.materials[i].mainTextureOffset.x, 3);
 		Assert.Contains(back.sharedMaterial, pick.materials);
 	}
+
+	[Fact]
+	public void ConnectButtonReachesThePlayGamesServiceWhichAnswersConnected()
+	{
+		Play.Fresh();
+		var service = StageLevel.Obj("playGames", 0, 0);
+		service.AddComponent<JSUseExample>();
+		service.AddComponent<PlayGamesPlugin>();
+		Host.Step();
+		Play.Press(new Vector3(100, 480 - 200, 0));
+		Assert.Empty(Host.logged);
+		Play.Press(new Vector3(100, 480 - 100, 0));
+		Assert.Equal(new[] { "Player Connected Event received" }, Host.logged);
+	}
 }
