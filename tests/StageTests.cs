@@ -127,14 +127,14 @@ public class StageTests
 	{
 		var level = Play.Stage(1);
 		Play.Begin(level);
-		Host.Tilt(new Vector3(0.3f, -0.5f, 0));
+		Host.Tilt(new Vector3(0.4f, -0.4f, 0));
 		Host.Step();
-		Assert.Equal(19.5f, Physics.gravity.x, 3);
-		Assert.Equal(-32.5f, Physics.gravity.y, 3);
+		Assert.Equal(26, Physics.gravity.x, 3);
+		Assert.Equal(-26, Physics.gravity.y, 3);
 		var pointing = level.arrow.transform.rotation * Vector3.forward;
 		Assert.Equal(Physics.gravity.normalized.x, pointing.x, 3);
 		Assert.Equal(Physics.gravity.normalized.y, pointing.y, 3);
-		Assert.Equal(30, level.spawner.icons[0].eulerAngles.z, 2);
+		Assert.Equal(45, level.spawner.icons[0].eulerAngles.z, 2);
 		var back = level.spawner.icons[1];
 		foreach (var (tilt, angle) in new[] { (0.5f, 180f), (-0.2f, 180f), (-0.5f, 0f) })
 		{
