@@ -26,6 +26,7 @@ public class StageTests
 		float start = shape.localScale.x;
 		Host.Step(150);
 		Assert.Equal(start + 12, shape.localScale.x, 3);
+		Assert.Equal("squareIcon(Clone)", level.spawner.icons[0].name);
 		Host.Release(Centre.x, Centre.y);
 		Host.Step(10);
 		Assert.Equal(14, shape.localScale.x);
