@@ -62,7 +62,7 @@ public class StageLevel
 	{
 		var cam = Obj("Main Camera", 0, 0);
 		cam.tag = "MainCamera";
-		cam.transform.position = new Vector3(0, 0, -10);
+		cam.transform.position = new Vector3(0, 0, -130);
 		cam.AddComponent<Camera>().orthographicSize = 24;
 		return cam;
 	}

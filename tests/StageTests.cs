@@ -24,10 +24,13 @@ public class StageTests
 		var shape = bodyInstanser.freshBody;
 		Assert.Equal("squareShape(Clone)", shape.name);
 		float start = shape.localScale.x;
+		var held = Centre + new Vector3(50, 50, 0);
+		Host.Point(held.x, held.y);
 		Host.Step(150);
 		Assert.Equal(start + 12, shape.localScale.x, 3);
+		Assert.Equal(held, StageLevel.Pixel(shape.gameObject));
 		Assert.Equal("squareIcon(Clone)", level.spawner.icons[0].name);
-		Host.Release(Centre.x, Centre.y);
+		Host.Release(held.x, held.y);
 		Host.Step(10);
 		Assert.Equal(14, shape.localScale.x);
 		Assert.Equal("16.7%", Play.Text(GameObject.Find("share(Clone)")));
