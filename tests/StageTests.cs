@@ -256,6 +256,7 @@ public class StageTests
 		Assert.False(level.winPanel.activeSelf || level.pauseButton.activeSelf);
 		Host.Step(100);
 		Assert.False(level.complete.activeSelf);
+		Assert.Equal(new[] { "complete" }, level.complete.animation.played);
 		Assert.True(level.winPanel.activeSelf && level.goals.activeSelf);
 		Assert.Equal("Fill more than\n60% of area", Play.Text(GameObject.Find("percentGoal")));
 		Assert.True(Lit(level, 0) && Lit(level, 1) && Lit(level, 2));
@@ -301,6 +302,7 @@ public class StageTests
 		Fail(level);
 		Assert.True(level.failPanel.activeSelf);
 		Assert.False(level.winPanel.activeSelf || level.complete.activeSelf || level.falsemen.activeSelf);
+		Assert.Equal(new[] { "failed" }, level.falsemen.animation.played);
 		Assert.Equal(0, PlayerPrefs.GetInt("progress"));
 		Play.Press(level.retryButton);
 		Assert.NotSame(level, StageLevel.Current);

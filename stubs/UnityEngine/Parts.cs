@@ -135,6 +135,11 @@ namespace UnityEngine
 			played.Add(animation);
 			return true;
 		}
+		// One that has a clip plays it when its object becomes active, as the engine's does by default.
+		void OnEnable()
+		{
+			if (clip) Play();
+		}
 		internal override Component Copy()
 		{
 			var copy = (Animation)base.Copy();
