@@ -1,5 +1,5 @@
 // Stand-in for the game engine (its old 4.x API), which can't be had here: objects, components and
-// the transform. Only the members that src/ calls, each doing its plain work (shared/engine.md).
+// the transform. Only the members that src/ calls, each doing its plain work.
 using System;
 using System.Collections;
 using System.Collections.Generic;

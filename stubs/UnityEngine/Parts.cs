@@ -1,5 +1,5 @@
 // Stand-in for the game engine: the parts an object carries. Nothing is drawn, heard or solved;
-// each part keeps its state and does its plain work (shared/engine.md).
+// each part keeps its state and does its plain work.
 using System.Collections.Generic;
 
 namespace UnityEngine
