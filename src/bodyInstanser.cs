@@ -188,9 +188,9 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 			changeIcon = false;
 			this.iconChanger();
 		}
-		// Out of shapes with the target not reached means the stage is failed. A win below can
-		// still override this in the same frame.
-		if (count >= body.Length && !push && !(GPcomplite >= zadaniePercent))
+		// Out of shapes with the target not reached, once the last shape's share is added (its live
+		// area back to 0), means the stage is failed. The target is compared as the win does below.
+		if (count >= body.Length && !push && GPrealTime == 0 && UnityEngine.Mathf.Round((GPcomplite * 1000)) / 10 < zadaniePercent)
 		{
 			stageBraker.failedMenu = true;
 			input = false;

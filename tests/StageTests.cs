@@ -287,6 +287,23 @@ public class StageTests
 		Assert.Equal(ads, level.ads.adsAsked);
 	}
 
+	[Fact]
+	public void LastShapeThatReachesTheGoalWinsAfterItShrinksClear()
+	{
+		var level = Play.Stage(1);
+		level.spawner.body = new[] { level.spawner.body[0] };
+		Play.Begin(level);
+		Host.Press(Centre.x, Centre.y);
+		Host.Step(320);
+		var shape = bodyInstanser.freshBody.gameObject;
+		shape.SendMessage("OnCollisionEnter");
+		Play.Release(Centre);
+		shape.SendMessage("OnCollisionExit");
+		Host.Step(200);
+		Assert.True(level.winPanel.activeSelf);
+		Assert.False(level.failPanel.activeSelf || stageBraker.failedMenu);
+	}
+
 	// Closes the goals panel and uses up the shapes with small ones; the failed panel follows.
 	static void Fail(StageLevel level)
 	{
