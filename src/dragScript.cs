@@ -106,9 +106,9 @@ public class dragScript : MonoBehaviour {
 			myRigidbody.MovePosition(myRigidbody.position + direction);
 		}
 		
-		// Runs even after canMove is false, so a later release can start percenter a second time;
-		// objtextInst keeps the score from being added twice.
-		if (Input.GetMouseButtonUp(0)) {
+		// Only a release while the shape still moves places it; once canMove is false its percenter
+		// is already running, and a second one would shrink it twice as fast.
+		if (Input.GetMouseButtonUp(0) && canMove) {
 			myRigidbody.mass = placedMass;
 			StartCoroutine(percenter());
 			myRigidbody.useGravity = gravitySetting;

@@ -74,10 +74,13 @@ public class StageTests
 		Host.Step(3);
 		Assert.Equal(side - 3, shape.transform.localScale.x);
 		Assert.Null(GameObject.Find("share(Clone)"));
+		// A release during the shrink starts no second shrink.
+		Play.Release(Centre);
+		Assert.Equal(side - 4, shape.transform.localScale.x);
 		shape.SendMessage("OnCollisionExit");
 		shape.SendMessage("OnCollisionExit");
 		Host.Step(2);
-		Assert.Equal((side - 3) * (side - 3) / 1200, bodyInstanser.GPcomplite, 5);
+		Assert.Equal((side - 4) * (side - 4) / 1200, bodyInstanser.GPcomplite, 5);
 		Assert.True(GameObject.Find("share(Clone)"));
 	}
 
