@@ -16,9 +16,9 @@ public class pauseBoolean : MonoBehaviour
 			if (rigidbody.IsSleeping ()) {
 				rigidbody.WakeUp ();
 			}
-			// The velocities are saved on every paused frame, but the body is already kinematic
-			// after the first one.
-			if (pauseMenu.pause) {
+			// The velocities are saved on the first paused frame only: after it the body is
+			// kinematic and has none of its own.
+			if (pauseMenu.pause && !pause) {
 				rbVelocity = rigidbody.velocity;
 				rbAngVelocity = rigidbody.angularVelocity;
 				rigidbody.isKinematic = true;

@@ -61,7 +61,7 @@ namespace UnityEngine
 				Time.time = (float)now;
 				StartPending();
 				Each("FixedUpdate");
-				foreach (var body in Parts<Rigidbody>().Where(b => !b.isKinematic)) body.Move();
+				foreach (var body in Parts<Rigidbody>()) body.Move();
 				Each("Update");
 				Resume();
 				Each("LateUpdate");

@@ -84,9 +84,11 @@ namespace UnityEngine
 		public bool IsSleeping() => velocity.sqrMagnitude == 0 && angularVelocity.sqrMagnitude == 0;
 		public void WakeUp() { }
 
-		// The physics step: gravity into the velocity, then the move.
+		// The physics step: a kinematic body stays put with no velocity of its own, as the engine
+		// leaves it; any other gets gravity into the velocity, then the move.
 		internal void Move()
 		{
+			if (isKinematic) { velocity = angularVelocity = Vector3.zero; return; }
 			if (useGravity) velocity += Physics.gravity * Time.deltaTime;
 			position = (moveTo ?? position) + velocity * Time.deltaTime;
 			moveTo = null;
