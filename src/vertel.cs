@@ -16,7 +16,7 @@ public class vertel : MonoBehaviour {
     {
         // After any collision or pause, spinning starts again each frame once contact ends and
         // play resumes.
-        if (!restarted) StartCoroutine("restartVertel", 1);
+        if (!restarted) StartCoroutine("restartVertel");
 
         if (collisionCount > 0)
         {
@@ -66,6 +66,6 @@ public class vertel : MonoBehaviour {
     }
     void Main()
     {
-        StartCoroutine("restartVertel", 1);
+        StartCoroutine("restartVertel");
     }
 }

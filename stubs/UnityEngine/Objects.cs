@@ -119,7 +119,7 @@ namespace UnityEngine
 		internal bool started;
 
 		public void StartCoroutine(IEnumerator routine) => Host.Run(this, routine, null);
-		public void StartCoroutine(string methodName, object value) => Host.Run(this, (IEnumerator)Host.Call(this, methodName, value), methodName);
+		public void StartCoroutine(string methodName) => Host.Run(this, (IEnumerator)Host.Call(this, methodName), methodName);
 		public void StopCoroutine(string methodName) => Host.routines.ForEach(r => r.done |= r.owner == this && r.name == methodName);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.invokes.Add(new Host.Repeat { owner = this, method = methodName, next = Host.now + time, rate = repeatRate });
 		public static void print(object message) => Debug.Log(message);
