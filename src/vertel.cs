@@ -44,9 +44,9 @@ public class vertel : MonoBehaviour {
         yield return new WaitForSeconds(0.5f);
         randomRotVelocity = GetComponent<Rigidbody>().velocity + new Vector3(0,0,180*leftRight);
         newVelocity = randomRotVelocity.normalized * rotSpeed;
-        // Eases the z spin up toward rotSpeed and stops within 0.05 of it, or when the game is
-        // paused.
-        while (GetComponent<Rigidbody>().angularVelocity.z < rotSpeed - 0.05f && !pauseMenu.pause)
+        // Eases the spin along the chosen direction up toward rotSpeed and stops within 0.05 of
+        // it, or when the game is paused.
+        while (GetComponent<Rigidbody>().angularVelocity.z / randomRotVelocity.normalized.z < rotSpeed - 0.05f && !pauseMenu.pause)
         {
             float newRotSpeed = GetComponent<Rigidbody>().angularVelocity.z / randomRotVelocity.normalized.z;
             newRotSpeed = Mathf.SmoothDamp(newRotSpeed, rotSpeed, ref velocity, smoothTime);
