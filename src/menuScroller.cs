@@ -36,7 +36,7 @@ public class menuScroller : MonoBehaviour {
 			if (!loading){
 				// Fling speed is 15 times the last frame's movement, capped at 150 only to the
 				// right; a fast drag to the left has no cap.
-				if ((touchWorld.x - lastTouch) * 10 <= 150) {
+				if ((touchWorld.x - lastTouch) * 15 <= 150) {
 					stageSet.rigidbody.velocity = new Vector3((touchWorld.x - lastTouch) * 15,
 						stageSet.rigidbody.velocity.y, stageSet.rigidbody.velocity.z);
 				} else {
