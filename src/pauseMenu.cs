@@ -58,7 +58,7 @@ public class pauseMenu : MonoBehaviour
 				pause = !pause;
 				StartCoroutine (reloadLevel ());
 			}
-			if ((exit && exitButton.collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity)) || playButton.collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity)) {
+			if (exit && (exitButton.collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity) || playButton.collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity))) {
 				Application.LoadLevel ("menu");
 			}
 			restart = false;
