@@ -5,7 +5,8 @@ public class textureAnim : MonoBehaviour
 	
 	private float 	randx,
 					randy,
-					velocity;
+					velocity,
+					velocityY;
 	
 	/// <summary>
 	/// Picks a new offset target in -1..1 on both axes.
@@ -20,7 +21,7 @@ public class textureAnim : MonoBehaviour
     {
         // SmoothDamp with a smooth time of 3 eases the offset toward the target. The target
         // changes every 3 seconds, so the texture drifts without stopping.
-        renderer.materials[0].mainTextureOffset = new Vector2(Mathf.SmoothDamp(renderer.materials[0].mainTextureOffset.x, randx, ref velocity, 3), Mathf.SmoothDamp(renderer.materials[0].mainTextureOffset.y, randy, ref velocity, 3));
+        renderer.materials[0].mainTextureOffset = new Vector2(Mathf.SmoothDamp(renderer.materials[0].mainTextureOffset.x, randx, ref velocity, 3), Mathf.SmoothDamp(renderer.materials[0].mainTextureOffset.y, randy, ref velocityY, 3));
     }
 	
 	public void Start()
