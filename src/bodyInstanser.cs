@@ -74,7 +74,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 		zadanieB = zadanieBodys;
 		((UnityEngine.TextMesh)zadaniePercentText.GetComponent(typeof(UnityEngine.TextMesh))).text = ("/ " + zadaniePercent) + "%";
 		((UnityEngine.TextMesh)zadanieBodysText.GetComponent(typeof(UnityEngine.TextMesh))).text = "/ " + zadanieBodys;
-		((UnityEngine.TextMesh)zadanieTimeText.GetComponent(typeof(UnityEngine.TextMesh))).text = ((("/ " + zadanieTimeMin) + ":") + zadanieTimeSec);
+		((UnityEngine.TextMesh)zadanieTimeText.GetComponent(typeof(UnityEngine.TextMesh))).text = ((("/ " + zadanieTimeMin) + ":") + zadanieTimeSec.ToString("00"));
 		changeIcon = false;
 		input = false;
 		count = 0;

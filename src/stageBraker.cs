@@ -52,7 +52,7 @@ public class stageBraker : MonoBehaviour
 		yield return null;
 		// The goal texts on the panel are built from bodyInstanser.
 		percentGO.GetComponent<TextMesh>().text = "Fill more than\n"		+ bodyInstanser.zadanieP  + "% of area";
-		timerGO.GetComponent<TextMesh>().text   = "Complete \n before "+ bodyInstanser.zadanieTm + ":" 			+ bodyInstanser.zadanieTs;
+		timerGO.GetComponent<TextMesh>().text   = "Complete \n before "+ bodyInstanser.zadanieTm + ":" 			+ bodyInstanser.zadanieTs.ToString("00");
 		bodysGO.GetComponent<TextMesh>().text   = "Use no more\nthan "	+ bodyInstanser.zadanieB  + " items";
 		
 		// All three stars start unlit, and only goals that are met light them later.
