@@ -105,14 +105,14 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual  void generateRandomMaterials()
 	{
-		int cl = (int)0;
-		while (materials.Length > cl)
+		int placed = (int)0;
+		while (materials.Length > placed)
 		{
-			int rn = UnityEngine.Random.Range(0,materials.Length);
-			if (!((UnityEngine.Object)usedMaterials[rn] != (UnityEngine.Object)null))
+			int slot = UnityEngine.Random.Range(0,materials.Length);
+			if (!((UnityEngine.Object)usedMaterials[slot] != (UnityEngine.Object)null))
 			{
-				usedMaterials[rn] = materials[cl];
-				cl++;
+				usedMaterials[slot] = materials[placed];
+				placed++;
 			}
 		}
 	}
@@ -146,9 +146,9 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 					System.Collections.IEnumerator e = freshBody.GetEnumerator();
 					while (e.MoveNext())
 					{
-						UnityEngine.Transform i = (UnityEngine.Transform)e.Current;
+						UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
 						{
-							i.gameObject.SetActive(true);
+							child.gameObject.SetActive(true);
 						}
 					}
 					// The new shape takes the rotation of the first icon, which gyroRound turns.
@@ -169,9 +169,9 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 					System.Collections.IEnumerator e = crest1.GetEnumerator();
 					while (e.MoveNext())
 					{
-						UnityEngine.Transform i = (UnityEngine.Transform)e.Current;
+						UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
 						{
-							i.gameObject.SetActive(true);
+							child.gameObject.SetActive(true);
 						}
 					}
 				}
@@ -217,44 +217,44 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 			}
 			if (body.Length > count + i)
 			{
-				int ip;
-				ip = default(int);
+				int iconIndex;
+				iconIndex = default(int);
 				// Prefab names map to bodyIcons indices. Any other name falls back to index 0.
 				if (((UnityEngine.Object)body[count + i]).name == "triangle")
 				{
-					ip = (int)0;
+					iconIndex = (int)0;
 				}
 				if (((UnityEngine.Object)body[count + i]).name == "rectangle")
 				{
-					ip = (int)1;
+					iconIndex = (int)1;
 				}
 				if (((UnityEngine.Object)body[count + i]).name == "square")
 				{
-					ip = (int)2;
+					iconIndex = (int)2;
 				}
 				if (((UnityEngine.Object)body[count + i]).name == "circle")
 				{
-					ip = (int)3;
+					iconIndex = (int)3;
 				}
 				if (((UnityEngine.Object)body[count + i]).name == "pentagon")
 				{
-					ip = (int)4;
+					iconIndex = (int)4;
 				}
 				if (((UnityEngine.Object)body[count + i]).name == "hexagon")
 				{
-					ip = (int)5;
+					iconIndex = (int)5;
 				}
-				icons[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(bodyIcons[ip],iconsPos[i].position,UnityEngine.Quaternion.identity);
+				icons[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(bodyIcons[iconIndex],iconsPos[i].position,UnityEngine.Quaternion.identity);
 				icons[i].gameObject.SetActive(true);
 				System.Collections.IEnumerator e = icons[i].GetEnumerator();
 				while (e.MoveNext())
 				{
-					UnityEngine.Transform q = (UnityEngine.Transform)e.Current;
+					UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
 					{
-						q.gameObject.SetActive(true);
+						child.gameObject.SetActive(true);
 					}
 				}
-				ip = 0;
+				iconIndex = 0;
 				// Only the front icon follows the gyroscope and gets the highlight material.
 				if (i == (int)0)
 				{

@@ -12,17 +12,17 @@ public class chapterStar : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual  void loading()
 	{
-		int cogcolor = (int)0;
-		int cogtime = (int)0;
-		int cogcount = (int)0;
+		int percentStars = (int)0;
+		int timeStars = (int)0;
+		int countStars = (int)0;
 		for (int i = from; i <= to; ++i)
 		{
-			cogcolor += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Per",0);
-			cogtime += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Time",0);
-			cogcount += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Count",0);
+			percentStars += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Per",0);
+			timeStars += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Time",0);
+			countStars += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Count",0);
 		}
 		// allcount is never reset, so calling this again adds the totals a second time.
-		allcount += cogcolor + cogtime + cogcount;
+		allcount += percentStars + timeStars + countStars;
 		((UnityEngine.TextMesh)this.gameObject.GetComponent(typeof(UnityEngine.TextMesh))).text = allcount + "/30";
 	}
 	public virtual  void Main()

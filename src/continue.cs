@@ -25,9 +25,9 @@ public class @continue : UnityEngine.MonoBehaviour
 			System.Collections.IEnumerator e = pauseButton.transform.GetEnumerator();
 			while (e.MoveNext())
 			{
-				UnityEngine.Transform bt = (UnityEngine.Transform)e.Current;
+				UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
 				{
-					bt.gameObject.SetActive(true);
+					child.gameObject.SetActive(true);
 				}
 			}
 			plane.SetActive(false);

@@ -87,9 +87,9 @@ public class creditsButton : UnityEngine.MonoBehaviour
 			System.Collections.IEnumerator e = playButton.transform.GetEnumerator();
 			while (e.MoveNext())
 			{
-				UnityEngine.Transform bt = (UnityEngine.Transform)e.Current;
+				UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
 				{
-					bt.gameObject.SetActive(true);
+					child.gameObject.SetActive(true);
 				}
 			}
 			((UnityEngine.TextMesh)backButton.GetComponent(typeof(UnityEngine.TextMesh))).text = "credits";

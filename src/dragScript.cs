@@ -69,23 +69,23 @@ public class dragScript : MonoBehaviour {
 	/// Flips sign every physics step, so the shape moves back and forth by 0.1 in depth while it is
 	/// being dragged.
 	/// </summary>
-	float noeb = 0.1F;
+	float depthStep = 0.1F;
 
 	public virtual void FixedUpdate () {
 		if (canMove) {
-			noeb *= - 1;
+			depthStep *= - 1;
 			transform.localScale += new Vector3(Time.deltaTime * scalerSpeed, Time.deltaTime * scalerSpeed, 0);
-			transform.localPosition += new Vector3(0, 0, noeb);
+			transform.localPosition += new Vector3(0, 0, depthStep);
 			// Velocity is cleared every step so that only MovePosition moves the shape while
 			// dragging.
 			myRigidbody.velocity = Vector3.zero;
 			myRigidbody.angularVelocity = Vector3.zero;
 
 			//mouse coordinate transformation in free movement			
-			Vector2 mwt1 = Input.mousePosition;
+			Vector2 mouseScreen = Input.mousePosition;
 			// A depth of 130 sets the plane in front of the camera that the pointer is projected
 			// onto.
-			Vector3 mouseWorldTarget = cam.ScreenToWorldPoint(new Vector3(mwt1.x, mwt1.y, 130f));
+			Vector3 mouseWorldTarget = cam.ScreenToWorldPoint(new Vector3(mouseScreen.x, mouseScreen.y, 130f));
 			Vector3 direction = mouseWorldTarget - myTransform.position;
 			
 			// More contacts than allowed places the shape where it is, with only a tiny nudge

@@ -21,7 +21,7 @@ public class menuChaptersSelecter : MonoBehaviour {
 	private float velocity;
 	
 	private GameObject loadingText;
-	private bool activeee = true;
+	private bool available = true;
 	
 	public virtual void OnEnable () {
 		// Tiles sit 40 units apart, with chapter 1 at x = 0.
@@ -40,11 +40,11 @@ public class menuChaptersSelecter : MonoBehaviour {
 		if (PlayerPrefs.GetInt("progress") < ((chapter - 1) * 20)) {
 			locked.SetActive(true);
 			unLocked.SetActive(false);
-			activeee = false;
+			available = false;
 		} else {
 			locked.SetActive(false);
 			unLocked.SetActive(true);
-			activeee = true;			
+			available = true;			
 		}
 	}
 	
@@ -56,7 +56,7 @@ public class menuChaptersSelecter : MonoBehaviour {
 		if(Input.GetMouseButtonUp(0)){
 		// Moving the list by 5 units or more counts as a scroll, not a tap.
 		if (Mathf.Abs(parPos - chapterSet.transform.position.x) < 5) {
-		if (activeee && selected && collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity)) {
+		if (available && selected && collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity)) {
 			StartCoroutine(loading());
 			selected = false;
 		}} }

@@ -21,7 +21,7 @@ public class menuStageSelecter : MonoBehaviour {
 	private GameObject loadingText;
 	private float velocity;
 	
-	private bool activeee = true;
+	private bool available = true;
 	
 	public virtual IEnumerator Start () {
 		yield return null;
@@ -31,11 +31,11 @@ public class menuStageSelecter : MonoBehaviour {
 			if (PlayerPrefs.GetInt("progress") < ((stage - 1) * 2)) {
 				locked.SetActive(true);
 				unLocked.SetActive(false);		
-				activeee = false;
+				available = false;
 			} else {
 				locked.SetActive(false);
 				unLocked.SetActive(true);
-				activeee = true;
+				available = true;
 			}
 		}
 			loadingText = GameObject.Find("loading");	
@@ -62,7 +62,7 @@ public class menuStageSelecter : MonoBehaviour {
 		}
 		if(Input.GetMouseButtonUp(0)){
 		if (Mathf.Abs(parPos - parent.transform.position.x) < 5) {
-		if (activeee && selected && collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity)) {
+		if (available && selected && collider.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity)) {
 			StartCoroutine(loading());
 			selected = false;
 		}} }

@@ -10,19 +10,19 @@ public class progress : MonoBehaviour
 
 	void  loading ()
 	{
-		var  city = 0;
-		var  city_time = 0;
-		var  city_count = 0;
+		var  percentStars = 0;
+		var  timeStars = 0;
+		var  countStars = 0;
 		// Sums the saved Per, Time and Count scores for stages from..to inclusive; missing keys
 		// count as 0.
 		for(var stage = from;stage <= to;stage++) {
-			city += PlayerPrefs.GetInt (("stage" + stage) + "Per");
-			city_time += PlayerPrefs.GetInt (("stage" + stage) + "Time");
-			city_count += PlayerPrefs.GetInt (("stage" + stage) + "Count");
+			percentStars += PlayerPrefs.GetInt (("stage" + stage) + "Per");
+			timeStars += PlayerPrefs.GetInt (("stage" + stage) + "Time");
+			countStars += PlayerPrefs.GetInt (("stage" + stage) + "Count");
 		}
 		// For example, a total of 150 with all = 300 shows "Progress 50%". allcount is a float, so
 		// the division is not integer division.
-		allcount += (city + city_time) + city_count;
+		allcount += (percentStars + timeStars) + countStars;
 		((TextMesh)gameObject.GetComponent (typeof(TextMesh))).text = ("Progress " + Mathf.Round ((allcount / all) * 100)) + "%";
 	}
 
