@@ -48,16 +48,16 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject soundButton;
 	static bodyInstanser()
 	{
-		zadanieP = (float)0f;
-		zadanieTm = (int)0;
-		zadanieTs = (int)0;
-		zadanieB = (int)0;
-		count = (int)0;
-		PText = (UnityEngine.GameObject)null;
-		GPrealTime = (float)0f;
-		GPcomplite = (float)0f;
-		GP = (float)0f;
-		freshPercent = (float)0f;
+		zadanieP = 0f;
+		zadanieTm = 0;
+		zadanieTs = 0;
+		zadanieB = 0;
+		count = 0;
+		PText = null;
+		GPrealTime = 0f;
+		GPcomplite = 0f;
+		GP = 0f;
+		freshPercent = 0f;
 	}
 	public bodyInstanser()
 	{
@@ -85,8 +85,8 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 		// Board area in world units. For example, 10 by 8 gives 80, and GPrealTime is divided by
 		// it for the live share.
 		GP = gamePlace.x * gamePlace.y;
-		GPcomplite = (int)0;
-		GPrealTime = (int)0;
+		GPcomplite = 0;
+		GPrealTime = 0;
 		freshPercent = 0;
 		this.generateRandomMaterials();
 		this.iconChanger();
@@ -105,11 +105,11 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual  void generateRandomMaterials()
 	{
-		int placed = (int)0;
+		int placed = 0;
 		while (materials.Length > placed)
 		{
 			int slot = UnityEngine.Random.Range(0,materials.Length);
-			if (!((UnityEngine.Object)usedMaterials[slot] != (UnityEngine.Object)null))
+			if (usedMaterials[slot] == null)
 			{
 				usedMaterials[slot] = materials[placed];
 				placed++;
@@ -121,7 +121,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 		// Shown percent is GPcomplite as a percentage plus GPrealTime over GP, each rounded to one
 		// decimal place. For example, 0.4567 shows as 45.7. A whole number gets ".0" added so the
 		// text keeps one decimal.
-		if (((UnityEngine.Mathf.Round((GPcomplite * 1000)) / 10) + (UnityEngine.Mathf.Round((GPrealTime / GP * 1000)) / 10) - UnityEngine.Mathf.Round(((UnityEngine.Mathf.Round((GPcomplite * 1000)) / 10) + (UnityEngine.Mathf.Round((GPrealTime / GP * 1000)) / 10)))) != (int)0)
+		if (((UnityEngine.Mathf.Round((GPcomplite * 1000)) / 10) + (UnityEngine.Mathf.Round((GPrealTime / GP * 1000)) / 10) - UnityEngine.Mathf.Round(((UnityEngine.Mathf.Round((GPcomplite * 1000)) / 10) + (UnityEngine.Mathf.Round((GPrealTime / GP * 1000)) / 10)))) != 0)
 		{
 			((UnityEngine.TextMesh)percentText.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty + ((UnityEngine.Mathf.Round((GPcomplite * 1000)) / 10) + (UnityEngine.Mathf.Round((GPrealTime / GP * 1000)) / 10));
 		}
@@ -152,7 +152,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 						}
 					}
 					// The new shape takes the rotation of the first icon, which gyroRound turns.
-					freshBody.eulerAngles = icons[(int)0].eulerAngles;
+					freshBody.eulerAngles = icons[0].eulerAngles;
 					verificationZone.instMat = usedMaterials[count];
 					float x = 0;
 					UnityEngine.Vector3 pos = freshBody.position;
@@ -211,38 +211,38 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	{
 		for (int i = iconsPos.Length - 1; i >= 0; --i)
 		{
-			if ((UnityEngine.Object)icons[i] != (UnityEngine.Object)null)
+			if (icons[i] != null)
 			{
-				((UnityEngine.Behaviour)icons[i].GetComponent<destroyer>()).enabled = true;
+				icons[i].GetComponent<destroyer>().enabled = true;
 			}
 			if (body.Length > count + i)
 			{
 				int iconIndex;
 				iconIndex = default(int);
 				// Prefab names map to bodyIcons indices. Any other name falls back to index 0.
-				if (((UnityEngine.Object)body[count + i]).name == "triangle")
+				if (body[count + i].name == "triangle")
 				{
-					iconIndex = (int)0;
+					iconIndex = 0;
 				}
-				if (((UnityEngine.Object)body[count + i]).name == "rectangle")
+				if (body[count + i].name == "rectangle")
 				{
-					iconIndex = (int)1;
+					iconIndex = 1;
 				}
-				if (((UnityEngine.Object)body[count + i]).name == "square")
+				if (body[count + i].name == "square")
 				{
-					iconIndex = (int)2;
+					iconIndex = 2;
 				}
-				if (((UnityEngine.Object)body[count + i]).name == "circle")
+				if (body[count + i].name == "circle")
 				{
-					iconIndex = (int)3;
+					iconIndex = 3;
 				}
-				if (((UnityEngine.Object)body[count + i]).name == "pentagon")
+				if (body[count + i].name == "pentagon")
 				{
-					iconIndex = (int)4;
+					iconIndex = 4;
 				}
-				if (((UnityEngine.Object)body[count + i]).name == "hexagon")
+				if (body[count + i].name == "hexagon")
 				{
-					iconIndex = (int)5;
+					iconIndex = 5;
 				}
 				icons[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(bodyIcons[iconIndex],iconsPos[i].position,UnityEngine.Quaternion.identity);
 				icons[i].gameObject.SetActive(true);
@@ -256,11 +256,11 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 				}
 				iconIndex = 0;
 				// Only the front icon follows the gyroscope and gets the highlight material.
-				if (i == (int)0)
+				if (i == 0)
 				{
 					//Gyroscope round angles
-					((UnityEngine.Behaviour)icons[i].GetComponent<reverser>()).enabled = false;
-					((UnityEngine.Behaviour)icons[i].GetComponent<gyroRound>()).enabled = true;
+					icons[i].GetComponent<reverser>().enabled = false;
+					icons[i].GetComponent<gyroRound>().enabled = true;
 					icons[i].renderer.material = iconMat;
 				}
 			}

@@ -12,9 +12,9 @@ public class chapterStar : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual  void loading()
 	{
-		int percentStars = (int)0;
-		int timeStars = (int)0;
-		int countStars = (int)0;
+		int percentStars = 0;
+		int timeStars = 0;
+		int countStars = 0;
 		for (int i = from; i <= to; ++i)
 		{
 			percentStars += UnityEngine.PlayerPrefs.GetInt("stage" + i + "Per",0);

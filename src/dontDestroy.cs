@@ -21,7 +21,7 @@ public class dontDestroy : UnityEngine.MonoBehaviour
 		audio1 = a1;
 		audio2 = a2;
 		audio3 = a3;
-		UnityEngine.Object.DontDestroyOnLoad(((UnityEngine.GameObject)this.transform.gameObject));
+		UnityEngine.Object.DontDestroyOnLoad(this.transform.gameObject);
 	}
 	public virtual  System.Collections.IEnumerator Main()
 	{
