@@ -154,12 +154,10 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 					// The new shape takes the rotation of the first icon, which gyroRound turns.
 					freshBody.eulerAngles = icons[0].eulerAngles;
 					verificationZone.instMat = usedMaterials[count];
-					float x = 0;
 					UnityEngine.Vector3 pos = freshBody.position;
 					// Forces z to 0, because ScreenToWorldPoint returns the camera's depth.
-					pos.z = x;
-					UnityEngine.Vector3 newPos = pos;
-					freshBody.position = newPos;
+					pos.z = 0;
+					freshBody.position = pos;
 					++count;
 				}
 				else if (!pauseButton.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
@@ -217,8 +215,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 			}
 			if (body.Length > count + i)
 			{
-				int iconIndex;
-				iconIndex = default(int);
+				int iconIndex = 0;
 				// Prefab names map to bodyIcons indices. Any other name falls back to index 0.
 				if (body[count + i].name == "triangle")
 				{
@@ -254,7 +251,6 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 						child.gameObject.SetActive(true);
 					}
 				}
-				iconIndex = 0;
 				// Only the front icon follows the gyroscope and gets the highlight material.
 				if (i == 0)
 				{

@@ -24,16 +24,12 @@ public class button : UnityEngine.MonoBehaviour
 		{
 			// Every button restores its scale on any release, even one made elsewhere, to undo the
 			// press shrink.
-			float restoreX = scalex;
 			UnityEngine.Vector3 scaleX = this.transform.localScale;
-			scaleX.x = restoreX;
-			UnityEngine.Vector3 newScaleX = scaleX;
-			this.transform.localScale = newScaleX;
-			float restoreY = scaley;
+			scaleX.x = scalex;
+			this.transform.localScale = scaleX;
 			UnityEngine.Vector3 scaleY = this.transform.localScale;
-			scaleY.y = restoreY;
-			UnityEngine.Vector3 newScaleY = scaleY;
-			this.transform.localScale = newScaleY;
+			scaleY.y = scaley;
+			this.transform.localScale = scaleY;
 			if (this.gameObject.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
 			{
 				if (isItScene)
@@ -59,16 +55,12 @@ public class button : UnityEngine.MonoBehaviour
 			if (this.gameObject.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
 			{
 				// Divides by 1.1, so the button shrinks to about 91% of its size.
-				float shrunkX = this.transform.localScale.x / 110 * 100;
 				UnityEngine.Vector3 scaleX = this.transform.localScale;
-				scaleX.x = shrunkX;
-				UnityEngine.Vector3 newScaleX = scaleX;
-				this.transform.localScale = newScaleX;
-				float shrunkY = this.transform.localScale.y / 110 * 100;
+				scaleX.x = this.transform.localScale.x / 110 * 100;
+				this.transform.localScale = scaleX;
 				UnityEngine.Vector3 scaleY = this.transform.localScale;
-				scaleY.y = shrunkY;
-				UnityEngine.Vector3 newScaleY = scaleY;
-				this.transform.localScale = newScaleY;
+				scaleY.y = this.transform.localScale.y / 110 * 100;
+				this.transform.localScale = scaleY;
 				// A "sound" value of 1 means on. A missing key reads as 0, so there is no click
 				// sound until the setting has been saved.
 				if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)

@@ -32,16 +32,12 @@ public class buttonSound : UnityEngine.MonoBehaviour
 	{
 		if (UnityEngine.Input.GetMouseButtonUp(0))
 		{
-			float restoreX = scalex;
 			UnityEngine.Vector3 scaleX = this.transform.localScale;
-			scaleX.x = restoreX;
-			UnityEngine.Vector3 newScaleX = scaleX;
-			this.transform.localScale = newScaleX;
-			float restoreY = scaley;
+			scaleX.x = scalex;
+			this.transform.localScale = scaleX;
 			UnityEngine.Vector3 scaleY = this.transform.localScale;
-			scaleY.y = restoreY;
-			UnityEngine.Vector3 newScaleY = scaleY;
-			this.transform.localScale = newScaleY;
+			scaleY.y = scaley;
+			this.transform.localScale = scaleY;
 		}
 		if (UnityEngine.Input.GetMouseButtonDown(0))
 		{
@@ -50,16 +46,12 @@ public class buttonSound : UnityEngine.MonoBehaviour
 				// Toggles on press rather than release, so the click sound below follows the new
 				// setting.
 				this.sound();
-				float shrunkX = this.transform.localScale.x / 110 * 100;
 				UnityEngine.Vector3 scaleX = this.transform.localScale;
-				scaleX.x = shrunkX;
-				UnityEngine.Vector3 newScaleX = scaleX;
-				this.transform.localScale = newScaleX;
-				float shrunkY = this.transform.localScale.y / 110 * 100;
+				scaleX.x = this.transform.localScale.x / 110 * 100;
+				this.transform.localScale = scaleX;
 				UnityEngine.Vector3 scaleY = this.transform.localScale;
-				scaleY.y = shrunkY;
-				UnityEngine.Vector3 newScaleY = scaleY;
-				this.transform.localScale = newScaleY;
+				scaleY.y = this.transform.localScale.y / 110 * 100;
+				this.transform.localScale = scaleY;
 				if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
 				{
 					// Starts the clip 0.2 seconds in to skip its opening.

@@ -28,16 +28,12 @@ public class creditsButton : UnityEngine.MonoBehaviour
 	{
 		if (UnityEngine.Input.GetMouseButtonUp(0))
 		{
-			float restoreX = scalex;
 			UnityEngine.Vector3 scaleX = this.transform.localScale;
-			scaleX.x = restoreX;
-			UnityEngine.Vector3 newScaleX = scaleX;
-			this.transform.localScale = newScaleX;
-			float restoreY = scaley;
+			scaleX.x = scalex;
+			this.transform.localScale = scaleX;
 			UnityEngine.Vector3 scaleY = this.transform.localScale;
-			scaleY.y = restoreY;
-			UnityEngine.Vector3 newScaleY = scaleY;
-			this.transform.localScale = newScaleY;
+			scaleY.y = scaley;
+			this.transform.localScale = scaleY;
 			if (this.gameObject.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
 			{
 				if (isItScene)
@@ -53,16 +49,12 @@ public class creditsButton : UnityEngine.MonoBehaviour
 		{
 			if (this.gameObject.collider.Raycast(UnityEngine.Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition), out hit, float.PositiveInfinity))
 			{
-				float shrunkX = this.transform.localScale.x / 110 * 100;
 				UnityEngine.Vector3 scaleX = this.transform.localScale;
-				scaleX.x = shrunkX;
-				UnityEngine.Vector3 newScaleX = scaleX;
-				this.transform.localScale = newScaleX;
-				float shrunkY = this.transform.localScale.y / 110 * 100;
+				scaleX.x = this.transform.localScale.x / 110 * 100;
+				this.transform.localScale = scaleX;
 				UnityEngine.Vector3 scaleY = this.transform.localScale;
-				scaleY.y = shrunkY;
-				UnityEngine.Vector3 newScaleY = scaleY;
-				this.transform.localScale = newScaleY;
+				scaleY.y = this.transform.localScale.y / 110 * 100;
+				this.transform.localScale = scaleY;
 				if (UnityEngine.PlayerPrefs.GetInt("sound") == 1)
 				{
 					// Starts the clip 0.96 seconds in, a different cue from the other buttons.
