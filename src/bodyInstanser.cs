@@ -11,7 +11,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	public static int zadanieTm = 0;
 	public static int zadanieTs = 0;
 	public static int zadanieB = 0;
-	public static bool push = new bool();
+	public static bool push = false;
 	public UnityEngine.Transform gyroArrow;
 	public UnityEngine.Transform[] body;
 	public UnityEngine.Transform[] bodyIcons;
@@ -21,7 +21,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	public UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 	public static UnityEngine.Transform freshBody;
 	public static UnityEngine.Transform refreshBody;
-	public static bool changeIcon = new bool();
+	public static bool changeIcon = false;
 	public UnityEngine.Transform[] icons;
 	public UnityEngine.GameObject[] oldIcons;
 	public UnityEngine.Transform[] iconsPos;
@@ -32,7 +32,7 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 	public UnityEngine.GameObject bodysText;
 	public UnityEngine.GameObject zadanieBodysText;
 	public UnityEngine.Vector2 gamePlace;
-	public static bool input = new bool();
+	public static bool input = false;
 	public static UnityEngine.GameObject PText;
 	public float zadaniePercent = 0;
 	public int zadanieTimeMin = 0;

@@ -5,9 +5,9 @@ public class button : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 	public string scene = string.Empty;
-	public bool isItScene = new bool();
-	private float scalex = new float();
-	private float scaley = new float();
+	public bool isItScene = false;
+	private float scalex = 0;
+	private float scaley = 0;
 	public static UnityEngine.GameObject clickSource;
 	public button()
 	{

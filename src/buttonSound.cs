@@ -4,8 +4,8 @@
 public class buttonSound : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
-	private float scalex = new float();
-	private float scaley = new float();
+	private float scalex = 0;
+	private float scaley = 0;
 	private UnityEngine.GameObject musicBox;
 	public static UnityEngine.GameObject clickSource;
 	public buttonSound()

@@ -7,13 +7,13 @@ public class creditsButton : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
 	public string scene = string.Empty;
-	public bool isItScene = new bool();
+	public bool isItScene = false;
 	public UnityEngine.GameObject creditsGo;
 	public UnityEngine.GameObject playButton;
 	public UnityEngine.GameObject backButton;
-	private bool toggle = new bool();
-	private float scalex = new float();
-	private float scaley = new float();
+	private bool toggle = false;
+	private float scalex = 0;
+	private float scaley = 0;
 	public static UnityEngine.GameObject clickSource;
 	public creditsButton()
 	{
