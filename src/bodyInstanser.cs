@@ -143,13 +143,9 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 					push = true;
 					freshBody = (UnityEngine.Transform)UnityEngine.Object.Instantiate(body[count],colPos,UnityEngine.Quaternion.identity);
 					freshBody.gameObject.SetActive(true);
-					System.Collections.IEnumerator e = freshBody.GetEnumerator();
-					while (e.MoveNext())
+					foreach (UnityEngine.Transform child in freshBody)
 					{
-						UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
-						{
-							child.gameObject.SetActive(true);
-						}
+						child.gameObject.SetActive(true);
 					}
 					// The new shape takes the rotation of the first icon, which gyroRound turns.
 					freshBody.eulerAngles = icons[0].eulerAngles;
@@ -164,13 +160,9 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 				{
 					UnityEngine.Transform crest1 = (UnityEngine.Transform)UnityEngine.Object.Instantiate(crest,new UnityEngine.Vector3(colPos.x,colPos.y,-11),UnityEngine.Quaternion.identity);
 					crest1.gameObject.SetActive(true);
-					System.Collections.IEnumerator e = crest1.GetEnumerator();
-					while (e.MoveNext())
+					foreach (UnityEngine.Transform child in crest1)
 					{
-						UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
-						{
-							child.gameObject.SetActive(true);
-						}
+						child.gameObject.SetActive(true);
 					}
 				}
 			}
@@ -243,13 +235,9 @@ public class bodyInstanser : UnityEngine.MonoBehaviour
 				}
 				icons[i] = (UnityEngine.Transform)UnityEngine.Object.Instantiate(bodyIcons[iconIndex],iconsPos[i].position,UnityEngine.Quaternion.identity);
 				icons[i].gameObject.SetActive(true);
-				System.Collections.IEnumerator e = icons[i].GetEnumerator();
-				while (e.MoveNext())
+				foreach (UnityEngine.Transform child in icons[i])
 				{
-					UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
-					{
-						child.gameObject.SetActive(true);
-					}
+					child.gameObject.SetActive(true);
 				}
 				// Only the front icon follows the gyroscope and gets the highlight material.
 				if (i == 0)

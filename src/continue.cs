@@ -22,13 +22,9 @@ public class @continue : UnityEngine.MonoBehaviour
 			pauseMenu.pause = false;
 			pauseButton.SetActive(true);
 			// The children are switched on one by one, in case they were turned off on their own.
-			System.Collections.IEnumerator e = pauseButton.transform.GetEnumerator();
-			while (e.MoveNext())
+			foreach (UnityEngine.Transform child in pauseButton.transform)
 			{
-				UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
-				{
-					child.gameObject.SetActive(true);
-				}
+				child.gameObject.SetActive(true);
 			}
 			plane.SetActive(false);
 		}

@@ -76,13 +76,9 @@ public class creditsButton : UnityEngine.MonoBehaviour
 		{
 			playButton.SetActive(true);
 			// Children of playButton are re-enabled in case they were turned off on their own.
-			System.Collections.IEnumerator e = playButton.transform.GetEnumerator();
-			while (e.MoveNext())
+			foreach (UnityEngine.Transform child in playButton.transform)
 			{
-				UnityEngine.Transform child = (UnityEngine.Transform)e.Current;
-				{
-					child.gameObject.SetActive(true);
-				}
+				child.gameObject.SetActive(true);
 			}
 			((UnityEngine.TextMesh)backButton.GetComponent(typeof(UnityEngine.TextMesh))).text = "credits";
 			((UnityEngine.TextMesh)creditsGo.GetComponent(typeof(UnityEngine.TextMesh))).text = string.Empty;
